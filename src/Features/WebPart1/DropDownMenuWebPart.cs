@@ -13,7 +13,7 @@ namespace DropDownMenuWebPart
     using System.Collections.Generic;
 
     [Guid("65020254-2520-4c5c-a4de-b124b2566eec")]
-    public class DropDownMenuWebPart : WebPart, ITransformableFilterValues
+    public class DropDownMenuWebPart : System.Web.UI.WebControls.WebParts.WebPart, ITransformableFilterValues
     {
         DropDownList departmentPicker = null;
         string _name = null;
