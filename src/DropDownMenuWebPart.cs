@@ -117,8 +117,7 @@ namespace DropDownMenuWebPart
                 else
                 {
                     departments.Add(departmentPicker.SelectedItem.Text);
-                    ReadOnlyCollection<string> values = new ReadOnlyCollection<string>(departments);
-                    return values;
+                    return new ReadOnlyCollection<string>(departments);
                 }
             }
         }
